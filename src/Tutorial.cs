@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component with no behavior beyond MonoBehaviour.
+/// </summary>
+public class Tutorial : MonoBehaviour
+{
+}
