@@ -20,6 +20,8 @@ public class AdManager : MonoBehaviour
     private static AdShowOption adOption;
     private void Awake()
     {
+        // Saved settings load once, before ads, menus and the game read them.
+        DataGame.LoadData();
         if (Instance != null)
         {
             Destroy(this.gameObject);
@@ -57,7 +59,7 @@ public class AdManager : MonoBehaviour
             {
                 admobModule.ShowFullAds();
                 // Counted only when an interstitial actually shows.
-                FacebookControl.Instance.AddFullscreenAdmobAds();
+                FacebookControl.Instance.AddFullscreenAdmobAds(1);
             }
             else
             {
@@ -76,7 +78,7 @@ public class AdManager : MonoBehaviour
         if (!DataGame.isNoAds && Advertisement.IsReady(unityAdsId))
         {
 
-            FacebookControl.Instance.AddVideoAds();
+            FacebookControl.Instance.AddVideoAds(1);
             Advertisement.Show(unityAdsId, optionUnityAds);
 
         }

@@ -17,7 +17,7 @@ public class GameManager : MonoBehaviour
     public int Score = 0;
     public int Wave = 0;
     public int EnemysCount;
-    public SpawnManager waveManager;
+    public WaveManager waveManager;
     public DamageManager player;
     public static GunController gunPlayer;
     public GameUI gameUI;
@@ -90,7 +90,7 @@ public class GameManager : MonoBehaviour
 
 		// A mode chosen earlier in the menu wins; the scene's own gameMode is used only when none
 		// was set.
-		if (ModeControl.currentMode == ModeControl.Mode.None)
+		if (ModeControl.currentMode == ModeControl.Mode.NULL)
 			ModeControl.currentMode = gameMode;
 
 		switch (ModeControl.currentMode) 
@@ -123,9 +123,9 @@ public class GameManager : MonoBehaviour
 
         playing = true;
 
-        if (FindObjectOfType(typeof(SpawnManager)))
+        if (FindObjectOfType(typeof(WaveManager)))
         {
-            waveManager = (SpawnManager)FindObjectOfType(typeof(SpawnManager));
+            waveManager = (WaveManager)FindObjectOfType(typeof(WaveManager));
         }
 
         StartCoroutine(IEStartGame());

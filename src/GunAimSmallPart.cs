@@ -28,10 +28,12 @@ public class GunAimSmallPart : MonoBehaviour
         // Shots during the back phase don't restart the kick.
         if (curMovePhase == GunAnimation.MovePhase.Back) return;
 
-        curDeltaMove = 0;
-        // Interrupting the return restarts the kick from the full 0.5 offset.
+        // Interrupting the return kicks back again from the offset the part has reached.
         if (curMovePhase == GunAnimation.MovePhase.Forward) {
             curDeltaMove = maxDeltaMove - curDeltaMove;
+        }
+        else {
+            curDeltaMove = 0;
         }
         curMoveSpeed = maxMoveSpeed * GunAnimation.startMoveSpdRate;
         isDelayForward = true;//delay forward

@@ -75,9 +75,8 @@ public class GunAnimation : MonoBehaviour {
         {
             case MovePhase.Back:
                 tempPos = objT.localPosition;
-                // Uses the static accelerations, not the acceBack and accForward parameters, so
-                // the pull back speeds up at 18/s² and the return at 6/s².
-                curMoveSpeed = curMoveSpeed + moveBackAcce * Time.deltaTime;
+                // The gun passes 18/s² back and 6/s² forward; the aim parts pass their own.
+                curMoveSpeed = curMoveSpeed + acceBack * Time.deltaTime;
                 curMoveSpeed = curMoveSpeed > maxSpeed ? maxSpeed : curMoveSpeed;
 
                 curDeltaMove = curDeltaMove + curMoveSpeed * Time.deltaTime;
@@ -96,7 +95,7 @@ public class GunAnimation : MonoBehaviour {
                 break;
             case MovePhase.Forward:
                 tempPos = objT.localPosition;
-                curMoveSpeed = curMoveSpeed + moveAcce * Time.deltaTime;
+                curMoveSpeed = curMoveSpeed + accForward * Time.deltaTime;
                 curMoveSpeed = curMoveSpeed > maxSpeed ? maxSpeed : curMoveSpeed;
 
                 curDeltaMove = curDeltaMove + curMoveSpeed * Time.deltaTime;

@@ -192,6 +192,7 @@ public class GunController : MonoBehaviour
             if (isAutoShoot || isRageMode)
             {
                 Guns[indexGun].Shoot();
+                SpreadOutSmallParts();
                 indexGun++;
             }
 

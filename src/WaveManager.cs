@@ -29,6 +29,9 @@ public class WaveManager : MonoBehaviour {
     private Dictionary<MonsterType, GameObject> prefabs = new Dictionary<MonsterType, GameObject>();
     public List<Enemy> curEnemyList = new List<Enemy>();
 
+    public int WaveNum { get { return curWaveID; } }
+    public int NumEnemyInWaveMax { get { return curWaveData != null ? curWaveData.number : 0; } }
+
     private bool isFirstSpawn = true;
 
 	void Awake () {
@@ -78,9 +81,10 @@ public class WaveManager : MonoBehaviour {
 
 	public void SpawnNewWave() {
         if (isFirstSpawn) {
-            // The coroutine increments before use, so the first wave played is survivedWave, and
-            // no banner is shown for it.
-            curWaveID = DataGame.survivedWave - 1;
+            // The coroutine increments before use, so the first wave played is survivedWave after
+            // a skip and wave 1 otherwise, and no banner is shown for it. The skip serves one game.
+            curWaveID = DataGame.isSkipWave ? DataGame.survivedWave - 1 : 0;
+            DataGame.isSkipWave = false;
             isFirstSpawn = false;
         }
         else if (gameUI) {
@@ -241,8 +245,8 @@ public class WaveManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Only Divider and Red are capped, and reaching either cap blocks both. Together they must
-    /// stay within number/3 (integer division): wave 12 has 7 enemies, so at most 2 elites.
+    /// Only Divider and Red are capped, and each cap holds its own type. Together they must stay
+    /// within number/3 (integer division): wave 12 has 7 enemies, so at most 2 elites.
     /// </summary>
     private bool IsEliteSpawnEnough(MonsterType type) {
         if (type != MonsterType.Divider && type != MonsterType.Red) return false;
@@ -250,13 +254,13 @@ public class WaveManager : MonoBehaviour {
         int count = 0;
         if (countTypeSpawned.ContainsKey(MonsterType.Divider)) {
             count += countTypeSpawned[MonsterType.Divider];
-            if (curWaveData.maxDividers > 0 && countTypeSpawned[MonsterType.Divider] >= curWaveData.maxDividers) {
+            if (type == MonsterType.Divider && curWaveData.maxDividers > 0 && countTypeSpawned[MonsterType.Divider] >= curWaveData.maxDividers) {
                 return true;
             }
         }
         if (countTypeSpawned.ContainsKey(MonsterType.Red)) {
             count += countTypeSpawned[MonsterType.Red];
-            if (curWaveData.maxReds > 0 && countTypeSpawned[MonsterType.Red] >= curWaveData.maxReds) {
+            if (type == MonsterType.Red && curWaveData.maxReds > 0 && countTypeSpawned[MonsterType.Red] >= curWaveData.maxReds) {
                 return true;
             }
         }

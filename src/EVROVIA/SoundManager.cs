@@ -214,10 +214,10 @@ namespace EVROVIA
 
         public void PlaySfxMonsterDead(AudioClip file, Vector3 position, float volumn)
         {
-            // Without a clip the fallback uses volume 1, not the passed volume.
+            // Without a clip a random death sound plays at the passed volume.
             if (file == null)
             {
-                PlayRandomSfxDead(position, 1);
+                PlayRandomSfxDead(position, volumn);
                 return;
             }
 
@@ -290,10 +290,9 @@ namespace EVROVIA
                 counter[sfxID] = 1;
             }
         
-                // The Min makes minVolumn the highest factor distance can give. Example in camera:
-                // 150 units away gives 1 - 0.5 = 0.5, capped to 0.3. Distance only lowers it past
-                // 210 units, and at 300 or more the factor is 0.
-                source.PlayOneShot(file, source.volume * volumnFactor * Mathf.Min(1- DistanceFlatMap(position), minVolumn));
+                // minVolumn is the lowest factor distance can give. Example in camera: 150 units
+                // away gives 1 - 0.5 = 0.5, and at 210 or more the factor stays at 0.3.
+                source.PlayOneShot(file, source.volume * volumnFactor * Mathf.Max(1- DistanceFlatMap(position), minVolumn));
             // Frees the slot after the clip length. The dictionary passed in is the one counted
             // here, even if the camera has moved since.
             StartCoroutine(IEWaitSfxEnd(sfxID, counter));
