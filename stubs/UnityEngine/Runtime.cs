@@ -33,7 +33,7 @@ namespace UnityEngine
         public static event LogCallback logMessageReceived;
         public static int targetFrameRate = -1;
         /// <summary>Where PlayerPrefs are kept.</summary>
-        public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "WaveShooter");
+        public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "WaveShooter");
 
         internal static void Log(string message, string stack, LogType type)
         {
