@@ -37,6 +37,7 @@ public static class Program
         {
             try { Command(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries)); }
             catch (Exception e) { Print("? " + (e.InnerException ?? e).Message); }
+            Observe();
         }
         Host.Quit();
         return 0;
@@ -102,7 +103,6 @@ public static class Program
             : p.ParameterType == typeof(string) ? arg
             : Convert.ChangeType(arg, p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
         method.Invoke(component, values);
-        Observe();
     }
 
     static void Frame()
