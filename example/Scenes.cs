@@ -159,6 +159,7 @@ public static class Scenes
 
     static void Game(ModeControl.Mode mode)
     {
+        GameUI ui = new GameObject("GameUI").AddComponent<GameUI>();
         GameObject manager = new GameObject("GameManager");
         GameManager gameManager = manager.AddComponent<GameManager>();
         gameManager.gameMode = mode;
@@ -169,7 +170,6 @@ public static class Scenes
         WaveManager waves = new GameObject("WaveManager").AddComponent<WaveManager>();
         waves.enemies = Data();
 
-        GameUI ui = new GameObject("GameUI").AddComponent<GameUI>();
         gameManager.gameUI = waves.gameUI = ui;
         ui.txtScore = UI<Text>("txtScore");
         ui.txtWave = UI<Text>("txtWave");

@@ -1,6 +1,6 @@
 // Plain stand-ins for the mobile plug-in's billing and ads (UM_InAppPurchaseManager, UM_AdManager).
 // Billing connects and answers unpaid: nothing is owned, and purchases and restores finish without
-// success. Only the tests' own call, MarkOwned, can make a product owned.
+// success. Only the tests, through the internal owned set, can make a product owned.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -27,15 +27,13 @@ public class UM_PurchaseResult : UM_BaseResult
 
 public class UM_BillingClient
 {
-    readonly HashSet<string> owned = new HashSet<string>();
+    internal readonly HashSet<string> owned = new HashSet<string>();
 
     public event Action<UM_BillingConnectionResult> OnServiceConnected;
     public event Action<UM_PurchaseResult> OnPurchaseFinished;
     public event Action<UM_BaseResult> OnRestoreFinished;
 
     public bool IsConnected { get; private set; }
-
-    internal void MarkOwned(string productId) { owned.Add(productId); }
 
     public void Connect()
     {
