@@ -245,7 +245,8 @@ public static class Scenes
         joystick.joyStick = UI<RawImage>("JoystickKnob", joystickBg.gameObject);
         watched.Add(joystickBg.gameObject);
 
-        new GameObject("ShowFPS").AddComponent<ShowFPS>().text = UI<Text>("txtFPS");
+        GameObject fps = new GameObject("ShowFPS");
+        fps.AddComponent<ShowFPS>().text = UI<Text>("txtFPS", fps);
     }
 
     static Twinkling Tutorial(string name, string text)

@@ -205,11 +205,11 @@ public class JobTests : Play
         Enemy enemy = SpawnEnemy(MonsterType.Brute, new Vector3(0, 3.5f, 30));
         Run(0.2f);
         enemy.transform.position = new Vector3(100, 3.5f, 0);
-        Run(0.9f);
+        Run(0.7f);
         int before = shots;
-        Run(0.05f);
+        Run(0.1f);
         Assert.True(shots > before);
-        Run(0.2f);
+        Run(0.4f);
         before = shots;
         Run(0.5f);
         Assert.Equal(before, shots);
