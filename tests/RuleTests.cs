@@ -274,7 +274,7 @@ public class RuleTests : Play
     public void SmallComponents_DoTheirWork()
     {
         typeof(ShowFPS).GetField("isInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
-        Load("DemoTouch", 0.6f);
+        Load("DemoTouch", 1.1f);
         Assert.Equal("60", TextOf("txtFPS"));
         Assert.Contains(".50 CAL", Host.labels);
 
