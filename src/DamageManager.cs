@@ -53,6 +53,7 @@ public class DamageManager : MonoBehaviour
             return;
 
         Hp -= (int)((DamagePack)value).Damage;
+        isDead = Hp <= 0;
 
         if (IsPlayer())
         {
@@ -61,9 +62,8 @@ public class DamageManager : MonoBehaviour
             return;
         }
 
-        if (Hp <= 0)
+        if (isDead)
         {
-            isDead = true;
             WaveManager.OnEnemyDead(gameObject.GetInstanceID());
             GameManager.AddKillScore(1);
             GameManager.gunPlayer.IncreaseRage();

@@ -127,6 +127,8 @@ public class JobTests : Play
         WaveManager waves = Find<WaveManager>();
         Enemy first = Assert.Single(waves.curEnemyList);
         Assert.True(first.transform.localScale.x < 0.1f);
+        Assert.Equal(40, first.transform.position.z);
+        Assert.InRange(first.transform.position.x, -10, 10);
         Run(2.1f);
         Assert.Equal(5, waves.curEnemyList.Count);
         Assert.Equal(5, waves.NumEnemyInWaveMax);
@@ -179,6 +181,11 @@ public class JobTests : Play
         Assert.True(Player.GetComponent<Rigidbody>().velocity.z < 0);
         Run(1);
         Assert.Equal(90, Player.Hp);
+        Player.Hp = 5;
+        Run(1);
+        Assert.Equal(0, Player.Hp);
+        Run(1);
+        Assert.Equal(0, Player.Hp);
     }
 
     [Fact]
