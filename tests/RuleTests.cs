@@ -76,10 +76,14 @@ public class RuleTests : Play
         Assert.True((bool)Call(waves, "IsEliteSpawnEnough", MonsterType.Divider));
         Assert.False((bool)Call(waves, "IsEliteSpawnEnough", MonsterType.Red));
         Assert.False((bool)Call(waves, "IsEliteSpawnEnough", MonsterType.Grey));
+        spawned.Clear();
+        spawned[MonsterType.Red] = 1;
+        Assert.True((bool)Call(waves, "IsEliteSpawnEnough", MonsterType.Red));
+        Assert.False((bool)Call(waves, "IsEliteSpawnEnough", MonsterType.Divider));
 
         data.number = 6;
         data.maxReds = 0;
-        spawned[MonsterType.Red] = 1;
+        spawned[MonsterType.Divider] = 1;
         Assert.True((bool)Call(waves, "IsEliteSpawnEnough", MonsterType.Red));
     }
 
