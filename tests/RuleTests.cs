@@ -231,6 +231,20 @@ public class RuleTests : Play
     }
 
     [Fact]
+    public void EnemyAI_AnAttackerThatLosesItsTargetWanders()
+    {
+        Load("DemoTouch");
+        HoldFire();
+        Enemy enemy = SpawnEnemy(MonsterType.Grey, new Vector3(0, 3.5f, 40));
+        enemy.Target = null;
+        Run(0.1f);
+
+        Assert.Equal(AItype.Recond, enemy.AItypes);
+        Assert.True(Vector3.Distance(enemy.PositionTarget, enemy.transform.position) > 1);
+        Assert.NotEqual(0f, enemy.PositionTarget.x);
+    }
+
+    [Fact]
     public void Joystick_ClampsToTheUnitCircleAndAThirdOfItsSize()
     {
         Scenes.modes["DemoTouch"] = ModeControl.Mode.JoyStick;

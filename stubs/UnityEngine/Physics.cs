@@ -24,13 +24,9 @@ namespace UnityEngine
         public Collider collider;
         public Vector3 point;
         public float distance;
-        public Transform transform { get { return collider.transform; } }
     }
 
-    public class Collider : Component
-    {
-        public bool enabled = true;
-    }
+    public class Collider : Component { }
 
     public class SphereCollider : Collider
     {
@@ -50,17 +46,15 @@ namespace UnityEngine
     {
         public float mass = 1;
         public float drag;
-        public bool isKinematic;
         public Vector3 velocity;
 
         public void AddForce(Vector3 force)
         {
-            if (!isKinematic) velocity += force / mass * Time.fixedDeltaTime;
+            velocity += force / mass * Time.fixedDeltaTime;
         }
 
         internal void Integrate(float dt)
         {
-            if (isKinematic) return;
             transform.position += velocity * dt;
             velocity *= Mathf.Max(0, 1 - drag * dt);
         }
@@ -71,7 +65,7 @@ namespace UnityEngine
         static IEnumerable<SphereCollider> Candidates(int layerMask)
         {
             return Host.colliders.ToArray().OfType<SphereCollider>()
-                .Where(c => c && c.enabled && c.gameObject.activeInHierarchy && (layerMask & (1 << c.gameObject.layer)) != 0);
+                .Where(c => c && c.gameObject.activeInHierarchy && (layerMask & (1 << c.gameObject.layer)) != 0);
         }
 
         // Distance along the ray to where it enters the sphere, or -1 for a miss.

@@ -44,7 +44,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Application.Log(message + "", "", LogType.Log); }
-        public static void LogError(object message) { Application.Log(message + "", "", LogType.Error); }
         public static void LogException(Exception e) { Application.Log(e.GetType().Name + ": " + e.Message, e.StackTrace, LogType.Exception); }
     }
 
@@ -54,7 +53,7 @@ namespace UnityEngine
         public static int height = 720;
     }
 
-    public enum KeyCode { None, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32 }
+    public enum KeyCode { None, Escape = 27 }
 
     public static class Input
     {

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (not Unity itself): the UI graphics, pointer events, scene loading
 // and Unity Ads (a plain ad stand-in: ready once initialised, and a shown video always finishes).
 using System;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine.UI
 {
