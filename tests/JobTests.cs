@@ -171,10 +171,10 @@ public class JobTests : Play
     public void EnemyAI_ChasesThePlayerAndStrikesOncePerCooldown()
     {
         Load("DemoTouch");
-        Enemy enemy = SpawnEnemy(MonsterType.Grey, new Vector3(0, 3.5f, 12));
+        Enemy enemy = SpawnEnemy(MonsterType.Grey, new Vector3(0, 3.5f, 10));
         HoldFire();
         Run(0.5f);
-        Assert.True(enemy.transform.position.z < 10);
+        Assert.True(enemy.transform.position.z < 8);
         Assert.Equal(100, Player.Hp);
         Run(0.6f);
         Assert.Equal(95, Player.Hp);
