@@ -66,7 +66,7 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour mb in Live()) if (mb.started) mb.Send("Update");
             foreach (Coroutine c in coroutines.ToArray())
-                if (!c.done && Time.frameCount >= c.resumeFrame && Time.frameTime >= c.resumeTime && (c.waitFor == null || c.waitFor.done))
+                if (!c.done && Time.frameCount >= c.resumeFrame && Time.frameTime >= c.resumeTime)
                     Advance(c);
             coroutines.RemoveAll(c => c.done);
             labels.Clear();
@@ -90,40 +90,19 @@ namespace UnityEngine
             return behaviours.ToArray().Where(mb => mb && mb.awoken && mb.enabled && mb.gameObject.activeInHierarchy);
         }
 
+        /// <summary>Runs a coroutine to its next yield: null waits a frame, WaitForSeconds scaled time.</summary>
         internal static void Advance(Coroutine c)
         {
-            while (!c.done)
+            bool more = false;
+            if (c.owner && c.owner.gameObject.activeInHierarchy)
             {
-                if (!c.owner || !c.owner.gameObject.activeInHierarchy)
-                {
-                    c.done = true;
-                    return;
-                }
-                IEnumerator routine = c.routines.Peek();
-                bool more;
-                try { more = routine.MoveNext(); }
-                catch (Exception e)
-                {
-                    Debug.LogException(e);
-                    more = false;
-                }
-                if (!more)
-                {
-                    c.routines.Pop();
-                    if (c.routines.Count == 0) c.done = true;
-                    continue;
-                }
-                object yielded = routine.Current;
-                c.waitFor = yielded as Coroutine;
-                if (yielded is IEnumerator nested)
-                {
-                    c.routines.Push(nested);
-                    continue;
-                }
-                c.resumeFrame = Time.frameCount + 1;
-                c.resumeTime = yielded is WaitForSeconds wait ? Time.frameTime + wait.seconds : 0;
-                return;
+                try { more = c.routine.MoveNext(); }
+                catch (Exception e) { Debug.LogException(e); }
             }
+            c.done = !more;
+            if (!more) return;
+            c.resumeFrame = Time.frameCount + 1;
+            c.resumeTime = c.routine.Current is WaitForSeconds wait ? Time.frameTime + wait.seconds : 0;
         }
 
         internal static void Attach(GameObject go, Component c)
@@ -156,11 +135,7 @@ namespace UnityEngine
         internal static void Deactivate(GameObject go)
         {
             foreach (Component c in go.components.ToArray())
-                if (c is MonoBehaviour mb && mb.awoken)
-                {
-                    if (mb.enabled) mb.Send("OnDisable");
-                    mb.StopAllCoroutines();
-                }
+                if (c is MonoBehaviour mb) mb.StopAllCoroutines();
             foreach (Transform child in go.transform.children.ToArray())
                 if (child.gameObject.activeSelf) Deactivate(child.gameObject);
         }
