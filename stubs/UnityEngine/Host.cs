@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (not Unity itself): the player loop and scene loading. Host is this
 // stand-in's own entry point, for a start program to build scenes, feed input and advance time.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
