@@ -117,20 +117,23 @@ public static class Program
         foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
         {
             if (!text.enabled)
+            {
                 texts.Remove(text);
-            else if (texts.TryGetValue(text, out string last) ? last != text.text : text.text != "")
+                continue;
+            }
+            if (texts.TryGetValue(text, out string last) ? last != text.text : text.text != "")
                 Print(text.name + ": " + text.text);
-            if (text.enabled)
-                texts[text] = text.text;
+            texts[text] = text.text;
         }
         // The panels' first state is read once the scene has run a frame.
-        foreach (UnityEngine.Object o in Time.frameCount > loadFrame ? Scenes.watched : new List<UnityEngine.Object>())
-        {
-            bool visible = o is GameObject go ? go.activeSelf : ((Behaviour)o).enabled;
-            if (shown.TryGetValue(o, out bool was) && was != visible)
-                Print(o.name + (visible ? " shown" : " hidden"));
-            shown[o] = visible;
-        }
+        if (Time.frameCount > loadFrame)
+            foreach (UnityEngine.Object o in Scenes.watched)
+            {
+                bool visible = o is GameObject go ? go.activeSelf : ((Behaviour)o).enabled;
+                if (shown.TryGetValue(o, out bool was) && was != visible)
+                    Print(o.name + (visible ? " shown" : " hidden"));
+                shown[o] = visible;
+            }
         foreach (string label in Host.labels)
             if (!labels.Contains(label)) Print("label: " + label);
         labels = Host.labels.ToList();
