@@ -22,7 +22,14 @@ public static class Program
     {
         CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         string scene = args.Length > 0 ? args[0] : "Mainmenu";
-        if (args.Length > 1) Scenes.modes[scene] = Enum.Parse<ModeControl.Mode>(args[1], true);
+        string[] sceneNames = { "Mainmenu", "DemoTouch", "DemoVRAR", "End" };
+        if (!sceneNames.Contains(scene)) return Refuse("scene " + scene, sceneNames);
+        if (args.Length > 1)
+        {
+            string mode = Enum.GetNames<ModeControl.Mode>().FirstOrDefault(n => n.Equals(args[1], StringComparison.OrdinalIgnoreCase));
+            if (mode == null) return Refuse("mode " + args[1], Enum.GetNames<ModeControl.Mode>());
+            Scenes.modes[scene] = Enum.Parse<ModeControl.Mode>(mode);
+        }
         Application.logMessageReceived += (message, stack, type) => Print(message);
         Host.sceneBuilder = name =>
         {
@@ -41,6 +48,12 @@ public static class Program
         }
         Host.Quit();
         return 0;
+    }
+
+    static int Refuse(string what, string[] accepted)
+    {
+        Console.Error.WriteLine("no " + what + "; one of: " + string.Join(", ", accepted));
+        return 2;
     }
 
     static void Print(string text)
@@ -94,10 +107,12 @@ public static class Program
     static void Click(string target, string arg)
     {
         string[] parts = target.Split('.');
-        Type type = typeof(GameManager).Assembly.GetTypes().First(t => t.Name == parts[0]);
+        Type type = typeof(GameManager).Assembly.GetTypes().FirstOrDefault(t => t.Name == parts[0]);
+        if (type == null) throw new ArgumentException("no type " + parts[0]);
         Component component = (Component)UnityEngine.Object.FindObjectOfType(type);
         if (component == null) throw new ArgumentException("no active " + parts[0]);
-        MethodInfo method = type.GetMethod(parts[1], BindingFlags.Instance | BindingFlags.Public);
+        MethodInfo method = type.GetMethod(parts[parts.Length - 1], BindingFlags.Instance | BindingFlags.Public);
+        if (method == null) throw new ArgumentException("no public method " + target);
         object[] values = method.GetParameters().Select(p =>
             p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, arg, true)
             : p.ParameterType == typeof(string) ? arg

@@ -189,15 +189,14 @@ public class Enemy : DamageManager
 
         //look at Position Target
         var mDis = Vector3.Distance(transform.position, lastPos);
+        //check distance, before flattening, as the strike measures it
+        distance = Vector3.Distance(PositionTarget, transform.position);
         // Flattens the target to this height so LookRotation only turns the enemy around the
         // vertical axis.
         PositionTarget.y = transform.position.y;
 
         Quaternion rotation = Quaternion.LookRotation(PositionTarget - transform.position);
         transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * 20f);
-
-        //check distance
-        distance = Vector3.Distance(PositionTarget, transform.position);
 
         //__follow target__
         if (AnimationModel != null && !isAnimMove)

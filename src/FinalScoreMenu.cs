@@ -28,6 +28,9 @@ public class FinalScoreMenu : MonoBehaviour
         survivedWave.text = "Your record is wave " + DataGame.highestWave;
 
         highestWaveSkip.text = "Your highest wave is " + DataGame.highestWave;
+
+        // Keeps the record even if the app is closed on this screen, which holds no GameManager.
+        DataGame.SaveData();
     }
 
     public void OnClickTryAgain()

@@ -130,9 +130,10 @@ public class GameManager : MonoBehaviour
 
         StartCoroutine(IEStartGame());
 
-		// start count game time
+		// start count game time, from 0 for each game
 		if (FacebookControl.Instance != null)
 		{
+			FacebookControl.Instance.ResetTimeCount ();
 			FacebookControl.Instance.StartCountTime ();
 		}
     }

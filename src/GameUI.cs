@@ -139,6 +139,8 @@ public class GameUI : MonoBehaviour
         // Resets time first, otherwise the menu scene would open frozen after quitting from pause.
         Time.timeScale = 1;
         showmainmenu = false;
+        // A skip that this game did not start yet is dropped with it.
+        DataGame.isSkipWave = false;
 
         SoundManager.Instance.PlayNormalClick();
 

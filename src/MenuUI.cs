@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using EVROVIA;
 
 /// <summary>
 /// Main menu: its buttons start the touch game, the VR game or a game from the best wave, each
@@ -12,6 +13,14 @@ public class MenuUI : MonoBehaviour
     void Awake()
     {
         Instance = this;
+    }
+
+    void Start()
+    {
+        // Applies the saved sound setting as GameUI does in a game, without its pause on back.
+        AudioListener.volume = DataGame.isSound ? 1 : 0;
+        SoundManager.Instance.SetMusicVolume(AudioListener.volume);
+        SoundManager.Instance.SetSfxVolume(AudioListener.volume);
     }
 
     public void OnClickTouch()

@@ -108,7 +108,9 @@ public class WaveManager : MonoBehaviour {
 
             gameUI.ShowMessage(msg, 2f);
         }
-		// Without gameUI the delay keeps its previous value.
+		// Without gameUI the delay keeps its previous value. A burst still running is stopped, so
+		// that each wave starts once.
+		StopAllCoroutines ();
 		StartCoroutine (IESpawnNewWave (timeWaitSpawn));
 	}
 

@@ -11,12 +11,13 @@ public class JobTests : Play
     [Fact]
     public void Start_WakesTheServicesAndLoadsSavedSettings()
     {
-        PlayerPrefs.SetFloat("sensitivity", 9);
-        PlayerPrefs.SetInt("is_sound", 0);
+        SecurityPlayerPrefs.SetFloat("sensitivity", 9);
+        SecurityPlayerPrefs.SetInt("is_sound", 0);
         Load("Mainmenu");
 
         Assert.Equal(9, DataGame.sensitivity);
         Assert.False(DataGame.isSound);
+        Assert.Equal(0, AudioListener.volume);
         AudioSource music = SoundManager.Instance.sources.backgroundMusic;
         Assert.True(music.isPlaying);
         Assert.Equal(SoundManager.Instance.commonClips.musicMenu, music.clip);
@@ -387,7 +388,6 @@ public class JobTests : Play
         Load("Mainmenu");
         Assert.False(DataGame.isSound);
         Assert.Equal(10, DataGame.sensitivity);
-        AudioListener.volume = 1;
     }
 
     [Fact]

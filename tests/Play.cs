@@ -30,6 +30,7 @@ public abstract class Play : IDisposable
         DataGame.isSkipWave = false;
         ModeControl.currentMode = ModeControl.Mode.NULL;
         Time.timeScale = 1;
+        AudioListener.volume = 1;
         Scenes.modes["DemoTouch"] = ModeControl.Mode.Touch;
         Scenes.modes["DemoVRAR"] = ModeControl.Mode.VR;
         Host.sceneBuilder = Scenes.Build;

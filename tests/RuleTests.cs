@@ -65,6 +65,22 @@ public class RuleTests : Play
     }
 
     [Fact]
+    public void Waves_AWaveClearedDuringItsBurstStartsTheNextOnce()
+    {
+        DataGame.survivedWave = 4;
+        DataGame.isSkipWave = true;
+        Load("DemoTouch");
+        HoldFire();
+        Run(2.5f);
+        WaveManager waves = Find<WaveManager>();
+        while (waves.curEnemyList.Count > 0)
+            Hit(waves.curEnemyList[0], 1000);
+        Run(3);
+
+        Assert.Equal(5, waves.WaveNum);
+    }
+
+    [Fact]
     public void EliteCaps_EachCapHoldsItsOwnTypeAndAThirdHoldsBoth()
     {
         WaveManager waves = new GameObject().AddComponent<WaveManager>();
@@ -153,6 +169,26 @@ public class RuleTests : Play
         Assert.EndsWith(end + "}", logs.Last());
     }
 
+    [Fact]
+    public void Games_EachCountsItsTimeFromZeroAndLeavingDropsAnUnplayedSkip()
+    {
+        Load("Mainmenu");
+        typeof(FacebookControl).GetField("timePlay", Private).SetValue(FacebookControl.Instance, 100.0);
+        DataGame.highestWave = 7;
+        Find<MenuUI>().OnClickSkipWave();
+        Run(1);
+        Find<GameUI>().Quit();
+        Run(0.05f);
+        Find<MenuUI>().OnClickTouch();
+        Run(2.6f);
+
+        Assert.Equal(1, Find<WaveManager>().WaveNum);
+        Assert.Equal("100", TextOf("txtArmor"));
+        GameManager.GetPlayerHp().Hp = 0;
+        Run(0.1f);
+        Assert.Contains(logs, l => l.StartsWith("FB event: GOWave 1 {Wave=1, Time=0"));
+    }
+
     static void PlayFire(Vector3 position, int times)
     {
         for (int i = 0; i < times; i++)
@@ -231,6 +267,25 @@ public class RuleTests : Play
     }
 
     [Fact]
+    public void RedDeath_BlastsTheEnemiesAndThePlayerWithinRangeInAChain()
+    {
+        Load("DemoTouch");
+        HoldFire();
+        Run(2.1f);
+        Enemy red = SpawnEnemy(MonsterType.Red, new Vector3(0, 3.5f, 7));
+        Enemy nextRed = SpawnEnemy(MonsterType.Red, new Vector3(0, 3.5f, 13));
+        Enemy grey = SpawnEnemy(MonsterType.Grey, new Vector3(0, 3.5f, 20));
+        Enemy far = SpawnEnemy(MonsterType.Grey, new Vector3(0, 3.5f, 30));
+        Hit(red, 1000);
+
+        Assert.True(nextRed.isDead);
+        Assert.True(grey.isDead);
+        Assert.Equal(30, far.Hp);
+        Assert.Equal(80, GameManager.GetPlayerHp().Hp);
+        Assert.Contains(OneShots, shot => shot.Key == SoundManager.Instance.commonClips.bomb);
+    }
+
+    [Fact]
     public void EnemyAI_AnAttackerThatLosesItsTargetWanders()
     {
         Load("DemoTouch");
@@ -242,6 +297,17 @@ public class RuleTests : Play
         Assert.Equal(AItype.Recond, enemy.AItypes);
         Assert.True(Vector3.Distance(enemy.PositionTarget, enemy.transform.position) > 1);
         Assert.NotEqual(0f, enemy.PositionTarget.x);
+    }
+
+    [Fact]
+    public void EnemyAI_ClosesInOverAHeightGapUntilItCanStrike()
+    {
+        Load("DemoTouch");
+        HoldFire();
+        SpawnEnemy(MonsterType.Grey, new Vector3(0, 6.5f, 5.5f));
+        Run(1.5f);
+
+        Assert.Equal(95, GameManager.GetPlayerHp().Hp);
     }
 
     [Fact]
@@ -321,5 +387,30 @@ public class RuleTests : Play
         Debug.Log("reported line");
         Run(0.02f);
         Assert.Contains("reported line", Host.labels);
+    }
+
+    [Fact]
+    public void SavedData_TheEndScreenKeepsTheRecordAndAHandEditReadsAsItsDefault()
+    {
+        Load("Mainmenu");
+        DataGame.highestWave = 10;
+        Load("End");
+        PlayerPrefs.SetInt("is_no_ads", 1);
+
+        DataGame.highestWave = 1;
+        DataGame.isLoaded = false;
+        PlayerPrefs.Reload();
+        Load("Mainmenu");
+        Assert.Equal(10, DataGame.highestWave);
+        Assert.False(DataGame.isNoAds);
+        Find<MenuUI>().OnClickVR();
+        Assert.Contains("AdMob: interstitial interstitial-android shown", logs);
+    }
+
+    [Fact]
+    public void Start_RefusesAnUnknownSceneOrMode()
+    {
+        Assert.Equal(2, Program.Main(new[] { "Foo" }));
+        Assert.Equal(2, Program.Main(new[] { "DemoTouch", "Foo" }));
     }
 }

@@ -98,8 +98,9 @@ namespace UnityEngine
                 try { more = c.routine.MoveNext(); }
                 catch (Exception e) { Debug.LogException(e); }
             }
-            c.done = !more;
-            if (!more) return;
+            // A routine stopped while it ran stays stopped.
+            c.done |= !more;
+            if (c.done) return;
             c.resumeFrame = Time.frameCount + 1;
             c.resumeTime = c.routine.Current is WaitForSeconds wait ? Time.frameTime + wait.seconds : 0;
         }

@@ -121,6 +121,7 @@ namespace UnityEngine
 
         public static void SetFloat(string key, float value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
         public static void SetInt(string key, int value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
+        public static void SetString(string key, string value) { Set(key, value); }
 
         public static float GetFloat(string key, float defaultValue = 0)
         {
@@ -130,6 +131,11 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0)
         {
             return Values.TryGetValue(key, out string s) ? int.Parse(s, CultureInfo.InvariantCulture) : defaultValue;
+        }
+
+        public static string GetString(string key, string defaultValue = "")
+        {
+            return Values.TryGetValue(key, out string s) ? s : defaultValue;
         }
 
         public static void DeleteAll()
