@@ -190,13 +190,7 @@ public class GameUI : MonoBehaviour
 
     public void LoadDataSetting()
     {
-        if (DataGame.isSound)
-            AudioListener.volume = 1;
-        else
-            AudioListener.volume = 0;
-
-        SoundManager.Instance.SetMusicVolume(AudioListener.volume);
-        SoundManager.Instance.SetSfxVolume(AudioListener.volume);
+        ApplySound();
 
         // Scenes without a settings panel leave soundOn unset; only the audio part applies there.
         if (soundOn == null)
@@ -207,6 +201,20 @@ public class GameUI : MonoBehaviour
 
         senSlider.maxValue = 12;
         senSlider.value = DataGame.sensitivity;
+    }
+
+    /// <summary>
+    /// Applies the saved sound setting; the main menu, which has no GameUI, calls it too.
+    /// </summary>
+    public static void ApplySound()
+    {
+        if (DataGame.isSound)
+            AudioListener.volume = 1;
+        else
+            AudioListener.volume = 0;
+
+        SoundManager.Instance.SetMusicVolume(AudioListener.volume);
+        SoundManager.Instance.SetSfxVolume(AudioListener.volume);
     }
 
     public void OnSenSliderValueChange(float value)

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using EVROVIA;
 
 /// <summary>
 /// Main menu: its buttons start the touch game, the VR game or a game from the best wave, each
@@ -17,10 +16,8 @@ public class MenuUI : MonoBehaviour
 
     void Start()
     {
-        // Applies the saved sound setting as GameUI does in a game, without its pause on back.
-        AudioListener.volume = DataGame.isSound ? 1 : 0;
-        SoundManager.Instance.SetMusicVolume(AudioListener.volume);
-        SoundManager.Instance.SetSfxVolume(AudioListener.volume);
+        // As in a game, but without GameUI's pause on back.
+        GameUI.ApplySound();
     }
 
     public void OnClickTouch()
