@@ -172,8 +172,8 @@ public class Enemy : DamageManager
                 // Remembers the body with its instance id so that repeated hits on the same object
                 // skip GetComponent.
                 curHitRig = targetBody;
+                curHitObjId = hit.gameObject.GetInstanceID();
             }
-            curHitObjId = hit.gameObject.GetInstanceID();
             // Breaks after the first collider even when it was outside the cone, so at most one
             // target is checked per swing.
             break;
@@ -199,7 +199,7 @@ public class Enemy : DamageManager
         transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * 20f);
 
         //__follow target__
-        if (AnimationModel != null && !isAnimMove)
+        if (AnimationModel != null && !isAnimMove && distance > AttackDistance)
         {
             isAnimMove = true;
             isAnimAttack = false;

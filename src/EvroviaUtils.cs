@@ -131,9 +131,9 @@ public class EvroviaUtils
             return min;
         }
         randIndex = randIndex >= randNums.Length ? 0 : randIndex;
-        // Rounds, then clamps into [min, max - 1], so max is exclusive. With min 0, max 4 and
-        // table value 0.9, 3.6 rounds to 4 and is clamped to 3.
-        int value = Mathf.RoundToInt(min + randNums[randIndex++] * (max - min));
+        // Floors, then clamps into [min, max - 1], so max is exclusive and each value is as
+        // likely. With min 0, max 4 and table value 0.9, 3.6 floors to 3.
+        int value = Mathf.FloorToInt(min + randNums[randIndex++] * (max - min));
         value = value < max ? value : max - 1;
         // When min exceeds max, this always yields min.
         value = value < min ? min : value;

@@ -61,7 +61,8 @@ public class FinalScoreMenu : MonoBehaviour
         // Set before the ad plays so that the next game run starts from the recorded wave.
         DataGame.survivedWave = DataGame.highestWave;       
         DataGame.isSkipWave = true;
-        FacebookControl.Instance.AddSkipWave(1);
+        if (FacebookControl.Instance != null)
+            FacebookControl.Instance.AddSkipWave(1);
 
         AdManager.Instance.ShowAds(AdShowOption.Continue);
     }

@@ -281,10 +281,12 @@ public class GameManager : MonoBehaviour
 	{
         if(pause)
         {
-            if(!isInMainmenu && FacebookControl.Instance != null)
+            // Once the game is over its time was already counted.
+            if(!isInMainmenu && playing && FacebookControl.Instance != null)
                 FacebookControl.Instance.EndCountTime();
 
-            if (!isInMainmenu && ModeControl.currentMode == ModeControl.Mode.Touch && gameUI != null)
+            // A game already paused stays paused, since PauseGame toggles.
+            if (!isInMainmenu && ModeControl.currentMode == ModeControl.Mode.Touch && gameUI != null && Time.timeScale > 0)
                 gameUI.PauseGame();
 
             DataGame.SaveData();

@@ -48,6 +48,7 @@ public class GameUI : MonoBehaviour
     bool isTouch;
 
     Coroutine twentySecCorou;
+    Coroutine msgCorou;
 
     void Awake()
     {
@@ -94,6 +95,10 @@ public class GameUI : MonoBehaviour
         {
             Time.timeScale = 1;
             showmainmenu = false;
+
+            // Applies a sensitivity changed on the slider while the game was paused, as Resume does.
+            if(ModeControl.currentMode == ModeControl.Mode.Touch)
+                gunSen.SetSensivity(DataGame.sensitivity);
         }
 
         if (pauseMenu != null)
@@ -149,9 +154,10 @@ public class GameUI : MonoBehaviour
 
     public void ShowMessage(string text, float time)
     {
-        // Overlapping calls are not cancelled, so an earlier timer can clear a newer message
-        // early.
-        StartCoroutine(IETextMessage(text, time));
+        // A newer message cancels the earlier timer, so only its own time clears it.
+        if (msgCorou != null)
+            StopCoroutine(msgCorou);
+        msgCorou = StartCoroutine(IETextMessage(text, time));
     }
 
     IEnumerator IETextMessage(string text, float time)

@@ -19,7 +19,7 @@ public class GunAnimation : MonoBehaviour {
     static float moveSpeedZ = 6f;
     static float moveAcce = 6f;
     static float moveBackAcce = 18f;
-    static float deltaMoveZ = 0.1f;
+    float deltaMoveZ = 0.1f;
     public static float startMoveSpdRate = 0.2f;
 
     public enum MovePhase
@@ -31,9 +31,9 @@ public class GunAnimation : MonoBehaviour {
 
     MovePhase curMovePhase = MovePhase.None;
 
-    static float tempMoveSpeed;
+    float tempMoveSpeed;
 
-    static float curDeltaZ;
+    float curDeltaZ;
 
     Vector3 startingPos;
     static Vector3 tempPos;

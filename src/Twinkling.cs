@@ -26,7 +26,10 @@ public class Twinkling : MonoBehaviour
 	{
 		isInfinite = false;
 		isPlay = false;
-		colorObj = text.color;
+		if (text != null)
+			colorObj = text.color;
+		else if (images.Length > 0)
+			colorObj = images[0].color;
 	}
 	public void SetTwinkle(bool isInfinite, float timePlay, float timeDelayStop)
 	{
@@ -77,6 +80,7 @@ public class Twinkling : MonoBehaviour
 		yield return new WaitForSeconds(timeDelayStop);
 		isPlay = false;
 		StopTwinkle();
+		delayCorou = null;
 	}
 	/// <summary>
 	/// Alpha moves 2 per second, so each fade takes about 0.5 s. It can pass 0 or 1 by one frame's

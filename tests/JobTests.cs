@@ -173,12 +173,17 @@ public class JobTests : Play
     {
         Load("DemoTouch");
         Enemy enemy = SpawnEnemy(MonsterType.Grey, new Vector3(0, 3.5f, 10));
+        Animator anim = enemy.AnimationModel = enemy.gameObject.AddComponent<Animator>();
         HoldFire();
         Run(0.5f);
         Assert.True(enemy.transform.position.z < 8);
         Assert.Equal(100, Player.Hp);
         Run(0.6f);
         Assert.Equal(95, Player.Hp);
+        // The attack trigger fires once while the enemy stays in reach.
+        anim.SetBool("Attack", false);
+        Run(0.1f);
+        Assert.False(anim.GetBool("Attack"));
         Assert.True(Player.GetComponent<Rigidbody>().velocity.z < 0);
         Run(1);
         Assert.Equal(90, Player.Hp);
@@ -352,7 +357,22 @@ public class JobTests : Play
         Run(0.02f);
         Assert.Equal(0, Time.timeScale);
         Assert.True(Named("PauseMenu").activeSelf);
+        Host.Pause(true);
+        Host.Pause(false);
+        Assert.True(Named("PauseMenu").activeSelf);
 
+        ui.OnSenSliderValueChange(12);
+        Host.PressKey(KeyCode.Escape);
+        Run(0.02f);
+        Assert.Equal(1, Time.timeScale);
+        Transform rig = Find<GunController>().transform;
+        Host.SetAxis("Mouse X", 1);
+        Run(0.5f);
+        Host.SetAxis("Mouse X", 0);
+        Assert.Equal(60, rig.eulerAngles.y, 0);
+
+        Host.PressKey(KeyCode.Escape);
+        Run(0.02f);
         ui.ShowQuitConfirm(true);
         Assert.True(Named("QuitConfirmPanel").activeSelf);
         Assert.False(Named("PausePanel").activeSelf);
@@ -422,8 +442,10 @@ public class JobTests : Play
         Run(5.1f);
         Assert.Equal(0.5f, music.volume);
 
+        SoundManager.Instance.SetSfxVolume(0.5f);
         Find<GameUI>().PauseGame();
         Assert.Equal(SoundManager.Instance.commonClips.uiClick, OneShots.Last().Key);
+        Assert.Equal(1, OneShots.Last().Value);
     }
 
     [Fact]

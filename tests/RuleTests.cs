@@ -114,6 +114,8 @@ public class RuleTests : Play
         }
         Assert.Equal(5, EvroviaUtils.Range(5, 2));
         Assert.Equal(4f, EvroviaUtils.Range(4f, 4f));
+        // One pass over the whole draw table: both values about as likely.
+        Assert.InRange(Enumerable.Range(0, 348).Count(i => EvroviaUtils.Range(0, 2) == 0), 160, 188);
 
         EvroviaUtils.compareRange = 0.1f;
         Assert.Equal(0, EvroviaUtils.CompareFloat(1.05f, 1f));
@@ -215,6 +217,8 @@ public class RuleTests : Play
     public void Sfx_VolumeFallsWithDistanceDownToTheFloor()
     {
         Load("DemoTouch");
+        // The source applies its own volume to each one-shot.
+        SoundManager.Instance.SetSfxVolume(0.5f);
         PlayFire(new Vector3(0, 0, 30), 1);
         PlayFire(new Vector3(0, 0, 150), 1);
         PlayFire(new Vector3(0, 0, 280), 1);
@@ -352,6 +356,26 @@ public class RuleTests : Play
         part.OnSpreadOut();
         Run(0.02f);
         Assert.InRange((part.transform.localPosition - rest).magnitude, offset, offset + 0.05f);
+    }
+
+    [Fact]
+    public void Twinkling_BlinksImagesAloneAndEachTimedCountStartsAgain()
+    {
+        RawImage image = new GameObject("Blink").AddComponent<RawImage>();
+        image.color = new Color(0, 1, 0);
+        Twinkling blink = image.gameObject.AddComponent<Twinkling>();
+        blink.images = new[] { image };
+        blink.SetTwinkle(false, 0, 0.5f);
+        Run(0.02f);
+        for (int i = 0; i < 2; i++)
+        {
+            blink.StartCountTime();
+            Run(0.2f);
+            Assert.True(image.enabled);
+            Assert.Equal(1, image.color.g);
+            Run(0.4f);
+            Assert.False(image.enabled);
+        }
     }
 
     [Fact]

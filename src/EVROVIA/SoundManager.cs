@@ -69,6 +69,7 @@ namespace EVROVIA
         private Coroutine _corStartPlayMusic;
 
         private int _curPlayingMusic = 0;
+        private float _musicTrackVolume = 1f;
 
         protected void Awake()
         {
@@ -103,12 +104,13 @@ namespace EVROVIA
 
         public void SetMusicVolume(float musicVolume)
         {
-            // The stored value is the base for later music and ambience volumes. The per-track
-            // factor from PlayMusic is applied again only on the next PlayMusic.
+            // The stored value is the base for later music and ambience volumes. The playing
+            // track keeps its own factor from PlayMusic.
             musicVolume = Mathf.Clamp01(musicVolume);
 
             _musicVolume = musicVolume;
-            sources.backgroundMusic.volume = musicVolume;
+            sources.backgroundMusic.volume = musicVolume * _musicTrackVolume;
+            sources.ambient.volume = musicVolume;
         }
 
         public void SetSfxVolume(float sfxVolume)
@@ -226,7 +228,7 @@ namespace EVROVIA
 
         public void PlayRandomSfxDead(Vector3 position, float volumn = 1)
         {
-            int index = Mathf.FloorToInt(GetPreRandNum() * randDeadSfx.Length);
+            int index = Mathf.Min(Mathf.FloorToInt(GetPreRandNum() * randDeadSfx.Length), randDeadSfx.Length - 1);
             AudioClip file = randDeadSfx[index];
             // All random death clips share key -1, so they count as one clip. The wait is pre-set
             // to the first clip's length before PlaySfx could size it from the chosen one.
@@ -291,8 +293,9 @@ namespace EVROVIA
             }
         
                 // minVolumn is the lowest factor distance can give. Example in camera: 150 units
-                // away gives 1 - 0.5 = 0.5, and at 210 or more the factor stays at 0.3.
-                source.PlayOneShot(file, source.volume * volumnFactor * Mathf.Max(1- DistanceFlatMap(position), minVolumn));
+                // away gives 1 - 0.5 = 0.5, and at 210 or more the factor stays at 0.3. The source
+                // applies its own volume on top.
+                source.PlayOneShot(file, volumnFactor * Mathf.Max(1- DistanceFlatMap(position), minVolumn));
             // Frees the slot after the clip length. The dictionary passed in is the one counted
             // here, even if the camera has moved since.
             StartCoroutine(IEWaitSfxEnd(sfxID, counter));
@@ -400,6 +403,7 @@ namespace EVROVIA
         private IEnumerator IEPlayMusic(AudioClip file, float volumnIncreaseTime, float volumn)
         {
             file.LoadAudioData();
+            _musicTrackVolume = volumn;
             float playVolumn = _musicVolume * volumn;
             sources.backgroundMusic.volume = playVolumn;
             sources.backgroundMusic.clip = file;
@@ -500,7 +504,7 @@ namespace EVROVIA
             if (file != null)
             {
                 // UI clicks skip the game-over check, the instance limits and distance.
-                sources.sfxSimple.PlayOneShot(file, sources.sfxSimple.volume * volumn);
+                sources.sfxSimple.PlayOneShot(file, volumn);
             }
 
 
