@@ -93,12 +93,9 @@ public class GameUI : MonoBehaviour
         }
         else
         {
-            Time.timeScale = 1;
-            showmainmenu = false;
-
-            // Applies a sensitivity changed on the slider while the game was paused, as Resume does.
-            if(ModeControl.currentMode == ModeControl.Mode.Touch)
-                gunSen.SetSensivity(DataGame.sensitivity);
+            // Unpausing is the Resume button's work, which also applies the new sensitivity.
+            Resume();
+            return;
         }
 
         if (pauseMenu != null)
