@@ -89,11 +89,11 @@ public class WaveManager : MonoBehaviour {
         }
         else if (gameUI) {
             string msg;
-            int waveFree = curWaveID + 1;
+            int nextWave = curWaveID + 1;
             // Announces the upcoming wave. Multiples of 5 get a warning and a 2 s delay, and
             // multiples of 10 are boss waves.
-            if (waveFree % 5 == 0) {
-                if (waveFree % MAX_ON_MAP == 0) {
+            if (nextWave % 5 == 0) {
+                if (nextWave % 10 == 0) {
                     msg = "Warning: Boss incoming";
                 }
                 else {
@@ -102,7 +102,7 @@ public class WaveManager : MonoBehaviour {
                 timeWaitSpawn = 2f;
             }
             else {
-                msg = "Wave " + waveFree;
+                msg = "Wave " + nextWave;
                 timeWaitSpawn = 0f;
             }
 
@@ -284,27 +284,27 @@ public class WaveManager : MonoBehaviour {
         if (curOnMapList == null || curOnMapList.Count == 0) {
             float z = sData.StartDistance;
             float half = sData.Width * 0.5f;
-            float y = objHeight * 0.5f + 1;
-            float yy = EvroviaUtils.Range(y, y + 4);
+            float minY = objHeight * 0.5f + 1;
+            float y = EvroviaUtils.Range(minY, minY + 4);
             if (type == MonsterType.Brute || type == MonsterType.Divider || type == MonsterType.Red) {
                 z = Mathf.Max(z, sData.StartDistance*1.5f);
-                yy = EvroviaUtils.Range(y, y + 1);
+                y = EvroviaUtils.Range(minY, minY + 1);
             }
             float x = EvroviaUtils.Range(transform.position.x - half, transform.position.x + half);
-            return new Vector3(x, yy, z);
+            return new Vector3(x, y, z);
         }
 
         Enemy lastEnemy = curOnMapList[curOnMapList.Count - 1];
-        float zz = lastEnemy.transform.position.z + sData.BetweenDistance;
-        float halff = sData.Width * 0.5f;
-        float yyy = objHeight * 0.5f + 1;
-        float yyyy = EvroviaUtils.Range(yyy, yyy + 4);
+        float nextZ = lastEnemy.transform.position.z + sData.BetweenDistance;
+        float nextHalf = sData.Width * 0.5f;
+        float nextMinY = objHeight * 0.5f + 1;
+        float nextY = EvroviaUtils.Range(nextMinY, nextMinY + 4);
         if (type == MonsterType.Brute || type == MonsterType.Divider || type == MonsterType.Red) {
-            zz = Mathf.Max(zz, sData.StartDistance*1.5f);
-            yyyy = EvroviaUtils.Range(yyy, yyy + 1);
+            nextZ = Mathf.Max(nextZ, sData.StartDistance*1.5f);
+            nextY = EvroviaUtils.Range(nextMinY, nextMinY + 1);
         }
-        float xx = EvroviaUtils.Range(transform.position.x - halff, transform.position.x + halff);
-        return new Vector3(xx, yyyy, zz);
+        float nextX = EvroviaUtils.Range(transform.position.x - nextHalf, transform.position.x + nextHalf);
+        return new Vector3(nextX, nextY, nextZ);
     }
 
     /// <summary>
@@ -322,11 +322,11 @@ public class WaveManager : MonoBehaviour {
         }
 
         Enemy lastEnemy = curOnMapList[curOnMapList.Count - 1];
-        float zz = lastEnemy.transform.position.z + sData.BetweenDistance;
-        float halff = sData.Width * 0.5f;
-        float yyyy = EvroviaUtils.Range(0, 5);
-        float xx = EvroviaUtils.Range(transform.position.x - halff, transform.position.x + halff);
-        return new Vector3(xx, yyyy, zz);
+        float nextZ = lastEnemy.transform.position.z + sData.BetweenDistance;
+        float nextHalf = sData.Width * 0.5f;
+        float nextY = EvroviaUtils.Range(0, 5);
+        float nextX = EvroviaUtils.Range(transform.position.x - nextHalf, transform.position.x + nextHalf);
+        return new Vector3(nextX, nextY, nextZ);
     }
 
     /// <summary>
@@ -352,7 +352,7 @@ public class WaveManager : MonoBehaviour {
         if (waveID < 3) wData.random = rand1;
         else if (waveID < 5) wData.random = rand2;
         else if (waveID == 5) wData.random = rand3;
-        else if (waveID <= MAX_ON_MAP) wData.random = rand2;
+        else if (waveID <= 10) wData.random = rand2;
         else if (waveID < 15) wData.random = rand3;
         else if (waveID == 15) wData.random = rand4;//15
         else if (waveID <= 20) wData.random = rand3;//16-20
@@ -360,9 +360,9 @@ public class WaveManager : MonoBehaviour {
 
         // Brutes: 1 on waves 10 and 20, 2 on 30 and 40, 3 on later multiples of 10, and 1 on other
         // multiples of 5 from wave 55.
-        if (waveID == MAX_ON_MAP || waveID == 20) wData.bruteNumber = 1;
+        if (waveID == 10 || waveID == 20) wData.bruteNumber = 1;
         else if (waveID == 30 || waveID == 40) wData.bruteNumber = 2;
-        else if (waveID % MAX_ON_MAP == 0) wData.bruteNumber = 3;
+        else if (waveID % 10 == 0) wData.bruteNumber = 3;
         else if (waveID >= 55 && waveID % 5 == 0)  wData.bruteNumber = 1;
         else wData.bruteNumber = 0;
 
@@ -372,7 +372,7 @@ public class WaveManager : MonoBehaviour {
 
         if (waveID % 5 == 0) {
             wData.number = (wData.number - 1) * 2;
-            wData.number = Mathf.Min(wData.number, 2 * 10);
+            wData.number = Mathf.Min(wData.number, 20);
         }
 
         return wData;
