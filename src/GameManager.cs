@@ -123,9 +123,9 @@ public class GameManager : MonoBehaviour
 
         playing = true;
 
-        if (FindObjectOfType(typeof(WaveManager)))
+        if (FindObjectOfType<WaveManager>())
         {
-            waveManager = (WaveManager)FindObjectOfType(typeof(WaveManager));
+            waveManager = FindObjectOfType<WaveManager>();
         }
 
         StartCoroutine(IEStartGame());
