@@ -13,7 +13,7 @@ public class GameUI : MonoBehaviour
 {
     public static GameUI Instance;
 
-    bool showmainmenu;
+    bool showPauseMenu;
     public AudioClip menuSound;
     public Text txtScore;
     public Text txtWave;
@@ -86,10 +86,10 @@ public class GameUI : MonoBehaviour
     /// </summary>
     public void PauseGame()
     {
-        if (!showmainmenu)
+        if (!showPauseMenu)
         {
             Time.timeScale = 0f;
-            showmainmenu = true;
+            showPauseMenu = true;
         }
         else
         {
@@ -99,7 +99,7 @@ public class GameUI : MonoBehaviour
         }
 
         if (pauseMenu != null)
-            pauseMenu.SetActive(showmainmenu);
+            pauseMenu.SetActive(showPauseMenu);
 
         SoundManager.Instance.PlayNormalClick();
     }
@@ -123,9 +123,9 @@ public class GameUI : MonoBehaviour
 		
     public void Resume()
     {
-        showmainmenu = false;
+        showPauseMenu = false;
         if (pauseMenu != null)
-            pauseMenu.SetActive(showmainmenu);
+            pauseMenu.SetActive(showPauseMenu);
 
         // Applies a sensitivity changed on the slider while the game was paused.
         if(ModeControl.currentMode == ModeControl.Mode.Touch)
@@ -140,7 +140,7 @@ public class GameUI : MonoBehaviour
     {
         // Resets time first, otherwise the menu scene would open frozen after quitting from pause.
         Time.timeScale = 1;
-        showmainmenu = false;
+        showPauseMenu = false;
         // A skip that this game did not start yet is dropped with it.
         DataGame.isSkipWave = false;
 
@@ -202,7 +202,7 @@ public class GameUI : MonoBehaviour
         soundOn.SetActive(DataGame.isSound);
         soundOff.SetActive(!DataGame.isSound);
 
-        senSlider.maxValue = 12;
+        senSlider.maxValue = DataGame.MAX_SENSITIVITY;
         senSlider.value = DataGame.sensitivity;
     }
 
