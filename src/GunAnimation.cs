@@ -36,7 +36,6 @@ public class GunAnimation : MonoBehaviour {
     float curDeltaZ;
 
     Vector3 startingPos;
-    static Vector3 tempPos;
 
 	// Use this for initialization
 	void Start () {
@@ -74,14 +73,12 @@ public class GunAnimation : MonoBehaviour {
         switch(curPhase)
         {
             case MovePhase.Back:
-                tempPos = objT.localPosition;
                 // The gun passes 18/s² back and 6/s² forward; the aim parts pass their own.
                 curMoveSpeed = curMoveSpeed + acceBack * Time.deltaTime;
                 curMoveSpeed = curMoveSpeed > maxSpeed ? maxSpeed : curMoveSpeed;
 
                 curDeltaMove = curDeltaMove + curMoveSpeed * Time.deltaTime;
-                tempPos = originPos - localDirection * curDeltaMove;
-                objT.localPosition = tempPos;
+                objT.localPosition = originPos - localDirection * curDeltaMove;
 
                 if (curDeltaMove >= maxDistMove)
                 {
@@ -94,14 +91,12 @@ public class GunAnimation : MonoBehaviour {
                 }
                 break;
             case MovePhase.Forward:
-                tempPos = objT.localPosition;
                 curMoveSpeed = curMoveSpeed + accForward * Time.deltaTime;
                 curMoveSpeed = curMoveSpeed > maxSpeed ? maxSpeed : curMoveSpeed;
 
                 curDeltaMove = curDeltaMove + curMoveSpeed * Time.deltaTime;
                 // Forward distance counts from the furthest point back toward origin.
-                tempPos = originPos - localDirection * (maxDistMove - curDeltaMove);
-                objT.localPosition = tempPos;
+                objT.localPosition = originPos - localDirection * (maxDistMove - curDeltaMove);
                 if (curDeltaMove >= maxDistMove)
                 {
                     curDeltaMove = 0;
