@@ -62,8 +62,7 @@ public class FacebookControl : MonoBehaviour {
 	public void EndCountTime() {
 		timeEnd = DateTime.UtcNow;
 		TimeSpan timeCount = timeEnd - timeStart;
-		double trans = timeCount.TotalSeconds; 
-		timePlay = timePlay + trans;
+		timePlay = timePlay + timeCount.TotalSeconds;
 	}
 
 	public void ResetTimeCount() {

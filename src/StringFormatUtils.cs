@@ -28,8 +28,7 @@ public class StringFormatUtils
 		number = number % 100;
 		if (!dictNumbers00.ContainsKey(number))
 		{
-			string str = string.Format(_format00, number);
-			dictNumbers00[number] = str;
+			dictNumbers00[number] = string.Format(_format00, number);
 		}
 		return dictNumbers00[number];
 	}
@@ -38,8 +37,7 @@ public class StringFormatUtils
 		number = number % 10;
 		if (!dictNumbers0.ContainsKey(number))
 		{
-			string str = string.Format(_format0, number);
-			dictNumbers0[number] = str;
+			dictNumbers0[number] = string.Format(_format0, number);
 		}
 		return dictNumbers0[number];
 	}
