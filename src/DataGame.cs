@@ -37,12 +37,12 @@ public static class DataGame
 			highestWave = SecurityPlayerPrefs.GetInt("highest_wave", 1);
 			// Booleans are stored as 1 or 0; defaults give sound on, ads on and first-time flags
 			// set.
-			isNoAds = SecurityPlayerPrefs.GetInt("is_no_ads", 0) == 1 ? true : false;
-			isSound = SecurityPlayerPrefs.GetInt("is_sound", 1) == 1 ? true : false;
+			isNoAds = SecurityPlayerPrefs.GetInt("is_no_ads", 0) == 1;
+			isSound = SecurityPlayerPrefs.GetInt("is_sound", 1) == 1;
 
-			isFirstTime = SecurityPlayerPrefs.GetInt("is_first_time", 1) == 1 ? true : false;
-			isFirstTimeNormal = SecurityPlayerPrefs.GetInt("is_first_normal", 1) == 1 ? true : false;
-			isFirstTimeVR = SecurityPlayerPrefs.GetInt("is_first_vr", 1) == 1 ? true : false;
+			isFirstTime = SecurityPlayerPrefs.GetInt("is_first_time", 1) == 1;
+			isFirstTimeNormal = SecurityPlayerPrefs.GetInt("is_first_normal", 1) == 1;
+			isFirstTimeVR = SecurityPlayerPrefs.GetInt("is_first_vr", 1) == 1;
 			isLoaded = true;
 		}
 	}
