@@ -337,11 +337,11 @@ namespace EVROVIA
             {
                 mainCamera = Camera.main;
             }
-            float x1 =Mathf.Abs( mainCamera.transform.position.x -position.x);
-            float y1 =Mathf.Abs( mainCamera.transform.position.z - position.z);
+            float offsetX =Mathf.Abs( mainCamera.transform.position.x -position.x);
+            float offsetZ =Mathf.Abs( mainCamera.transform.position.z - position.z);
             // Manhattan distance on the x/z plane. Example: offsets 120 and 30 give 150, mapped to
             // 0.5; 300 or more maps to 1.
-            float len = x1 + y1;
+            float len = offsetX + offsetZ;
             len = len > 300 ? 1 : len/300f;
 
             return len;
